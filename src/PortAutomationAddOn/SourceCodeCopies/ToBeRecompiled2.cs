@@ -46,8 +46,14 @@ using System.Linq;
             return deskService;
         }
 
+        /// <summary>
+        /// Lets the add-on find the assemblies that it references, e.g. the torneTec.Common.Help.Abstraction assembly, in the
+        /// folder of its own assembly. Call it once, before the first use of <see cref="IHelpDesk"/>, where a host loads the
+        /// add-on from a folder of its own.
+        /// </summary>
         public static void InitMultiAssemblyUsage()
         {
+            HelpDeskAssemblyResolver.Init();
         }
     }
 
