@@ -2,6 +2,7 @@ namespace torneTec.Common.Help
 {
 using System;
 using System.Diagnostics;
+using System.Threading.Tasks;
 using Xunit;
 
     /// <summary>
@@ -13,7 +14,7 @@ using Xunit;
         /// The example host loads the add-on, which finds its interfaces assembly beside it and opens the context help.
         /// </summary>
         [Fact]
-        public void HostLoadsTheAddOnAndOpensTheContextHelp()
+        public async Task HostLoadsTheAddOnAndOpensTheContextHelp()
         {
             var start = new ProcessStartInfo("dotnet", "HelpDeskHost.dll PortAutomationAddOn.dll localhost:8080 Ports Editor")
             {
@@ -24,9 +25,9 @@ using Xunit;
             using (var host = Process.Start(start))
             {
                 var error = host.StandardError.ReadToEndAsync();
-                var output = host.StandardOutput.ReadToEnd();
+                var output = await host.StandardOutput.ReadToEndAsync();
                 host.WaitForExit();
-                Assert.True(host.ExitCode == 0, error.Result);
+                Assert.True(host.ExitCode == 0, await error);
                 Assert.Equal("http://localhost:8080/open?product=PortAutomation&version=1.2&access=Example&domain=Ports&context=Editor&navigator=true",
                     output.Trim());
             }
