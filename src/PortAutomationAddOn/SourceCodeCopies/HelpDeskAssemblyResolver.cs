@@ -65,7 +65,7 @@ using System.Collections.Generic;
         }
 
         /// <summary>
-        /// An Assemgly Resolver which can resolve assemblies referenced by this assembly via assemblies in the
+        /// An Assembly Resolver which can resolve assemblies referenced by this assembly via assemblies in the
         /// same path where this assembly resides.
         /// </summary>
         /// <param name="sender">Sender</param>
@@ -100,7 +100,7 @@ using System.Collections.Generic;
             }
 
             // append the name of the assembly to be resolved
-            // e.g. C:\Abc\CommonHelp\.Abstraction.dll
+            // e.g. C:\Abc\CommonHelp\torneTec.Common.Help.Abstraction.dll
             var assemblyLocation = Path.Combine(assemblyDir, assemblyToResolve.Name + ".dll");
             if (File.Exists(assemblyLocation))
             {

@@ -58,7 +58,7 @@ using System.Linq;
     }
 
     /// <summary>
-    /// HelpDeskHelpDeskSender class to request an online help topic from the HelpDesk, i.e. the internal torneTec help system.
+    /// HelpDeskSender class to request an online help topic from the HelpDesk, i.e. the internal torneTec help system.
     /// </summary>
     /// <example>How to obtain an instance of the <see cref="HelpDeskSender"/> implementation?
     /// <code>
@@ -104,14 +104,14 @@ using System.Linq;
         /// different databases for the context help per application. The access identifier is used to distinguish the user.
         /// </summary>
         /// <param name="productName">The product name to use the help desk.</param>
-        /// <param name="productMajorVersinon">The first version number of the product.</param>
+        /// <param name="productMajorVersion">The first version number of the product.</param>
         /// <param name="productMinorVersion">The second version number of the product.</param>
         /// <param name="server">The server address to request the online help topics, e.g. "helpserver01.example" to access the test server.</param>
         /// <param name="accessIdentifier">An access identifier of the software requiring context help links.</param>
-        public void Initialize(string productName, uint productMajorVersinon, uint productMinorVersion, string server, string accessIdentifier)
+        public void Initialize(string productName, uint productMajorVersion, uint productMinorVersion, string server, string accessIdentifier)
         {
             ProductName = productName;
-            ProductVersionMajor = productMajorVersinon;
+            ProductVersionMajor = productMajorVersion;
             ProductVersionMinor = productMinorVersion;
             Server = server;
             AccessIdentifier = accessIdentifier;
