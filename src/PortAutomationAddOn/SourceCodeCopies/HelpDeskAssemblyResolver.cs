@@ -56,12 +56,10 @@ using System.Collections.Generic;
             }
             // prevent reentrant call by subsequent calls
             ShouldInitialize = false;
-            var currentDomain = AppDomain.CurrentDomain;
-            var executingAssembly = Assembly.GetExecutingAssembly();
-            ReferencedAssemblies.UnionWith(executingAssembly.GetReferencedAssemblies().Select(x => x.FullName));
+            ReferencedAssemblies.UnionWith(Assembly.GetExecutingAssembly().GetReferencedAssemblies().Select(x => x.FullName));
             // be prepared if the dependencies of the interfaces assembly cannot be resolved
             // they are resolved by the same event again ...
-            currentDomain.AssemblyResolve += InterfaceResolveEventHandler;
+            AppDomain.CurrentDomain.AssemblyResolve += InterfaceResolveEventHandler;
         }
 
         /// <summary>
@@ -74,7 +72,6 @@ using System.Collections.Generic;
         private static Assembly InterfaceResolveEventHandler(object sender, ResolveEventArgs args)
         {
             Assembly loadedAssembly = null;
-            var executingAssembly = Assembly.GetExecutingAssembly();
             // get the requesting/referencing assembly from the event arguments
             // this should be this assembly
             var requestingAssembly = args.RequestingAssembly;
