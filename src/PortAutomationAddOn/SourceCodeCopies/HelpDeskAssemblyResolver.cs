@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Collections.Generic;
 
     /// <summary>
-    /// This class resolves the dependencies of AssemblyResolveEventHandler automatically.
+    /// This class resolves the dependencies of this assembly automatically.
     /// It registers an assembly resolve event handler to be able to resolve the interfaces assembly, that is, the
     /// torneTec.Common.Help.Abstraction assembly.
     /// </summary>
